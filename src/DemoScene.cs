@@ -44,8 +44,12 @@ public class DemoScene : MonoBehaviour {
 
 	/// <summary>
 	/// Plays the clip at currentValue and then steps back, wrapping from 0 to the last index.
+	/// After Next has played the last clip, currentValue is past it, and Back plays the last clip.
 	/// </summary>
 	public void Back () {
+		if (currentValue == anim.Length) {
+			currentValue --;
+		}
 		if (currentValue >= 0) {
 			animName =  anim[currentValue].name; 
 			animat.AddClip (anim [currentValue], animName);

@@ -14,10 +14,10 @@ public class LevelManager : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// This runs every frame. A stored Level1 of 0, which is also the default when unset,
+		// This runs every frame. A stored level1 of 0, which is also the default when unset,
 		// enables the first enemy. A value of 1 moves the player to the level-two spawn and needs
 		// at least four entries in enemyToBeActive.
-		int level = PlayerPrefs.GetInt ("Level1");
+		int level = PlayerPrefs.GetInt ("level1");
 		if (level == 0) {
 			enemyToBeActive [0].SetActive (true);
 		} 

@@ -84,11 +84,11 @@ public class MountainGameManager : MonoBehaviour {
 		if (Time.timeScale > 0.5) {
 			GameTime -= Time.deltaTime;
 		}
-		// Example: GameTime 125.4 gives minutes 2.09 and seconds 5.4, shown as 2:05. Seconds above
-		// 9 skip the padding zero.
+		// Example: GameTime 125.4 gives minutes 2.09 and seconds 5.4, shown as 2:05. From 10
+		// seconds on the padding zero is dropped.
 		minutes = GameTime  / 60;
 		seconds = GameTime % 60;
-		if (seconds > 9) {
+		if (seconds >= 10) {
 			TimerText.text = ( ((int)minutes)).ToString()
 				+ ":" + ( ((int)seconds) % 60);
 		}
@@ -112,7 +112,7 @@ public class MountainGameManager : MonoBehaviour {
 			}
 			Time.timeScale = 0.0f;
 			HealthFail.text = Player.GetComponent<DamageManager>().hp.ToString();
-			if (seconds > 9) {
+			if (seconds >= 10) {
 				timeFail.text = ( ((int)minutes)).ToString()
 					+ ":" + ( ((int)seconds) % 60);
 			}
@@ -139,7 +139,9 @@ public class MountainGameManager : MonoBehaviour {
 				AdsManager.Instance.ShowUnityAdd();
 			}
 			
-			GO_count = !GO_count;
+			if (onceAds) {
+				GO_count = !GO_count;
+			}
 			onceAds = false;
 		}
 
@@ -154,7 +156,7 @@ public class MountainGameManager : MonoBehaviour {
 					finish = true;
 					Time.timeScale = 0.0f;
 					HealthComplete.text = Player.GetComponent<DamageManager>().hp.ToString();
-					if (seconds > 9) {
+					if (seconds >= 10) {
 						timeComplete.text = ( ((int)minutes)).ToString()
 							+ ":" + ( ((int)seconds) % 60);
 					}
@@ -193,7 +195,9 @@ public class MountainGameManager : MonoBehaviour {
 						AdsManager.Instance.ShowUnityAdd();
 					}
 					
-					GO_count = !GO_count;
+					if (onceAds) {
+						GO_count = !GO_count;
+					}
 					onceAds = false;
 				}
 			}
@@ -204,7 +208,7 @@ public class MountainGameManager : MonoBehaviour {
 				finish = true;
 				Time.timeScale = 0.0f;
 				HealthComplete.text = Player.GetComponent<DamageManager>().hp.ToString();
-				if (seconds > 9) {
+				if (seconds >= 10) {
 					timeComplete.text = ( ((int)minutes)).ToString()
 						+ ":" + ( ((int)seconds) % 60);
 				}
@@ -252,7 +256,9 @@ public class MountainGameManager : MonoBehaviour {
 					AdsManager.Instance.ShowUnityAdd();
 				}
 				
-				GO_count = !GO_count;
+				if (onceAds) {
+					GO_count = !GO_count;
+				}
 				onceAds = false;
 			}
 		}
@@ -292,7 +298,7 @@ public class MountainGameManager : MonoBehaviour {
 		Player.SetActive(false);
 		HealthPause.text = Player.GetComponent<DamageManager> ().hp.ToString();
 
-		if (seconds > 9) {
+		if (seconds >= 10) {
 			timePause.text = ( ((int)minutes)).ToString()
 				+ ":" + ( ((int)seconds) % 60);
 		}
