@@ -103,9 +103,8 @@ namespace UnityEngine {
 		}
 
 		void Update () {
-			float step = speed * Time.deltaTime;
 			if (target.HasValue && !stopped) {
-				transform.position += remainingDistance <= step ? target.Value - transform.position : desiredVelocity * Time.deltaTime;
+				transform.position += remainingDistance <= speed * Time.deltaTime ? target.Value - transform.position : desiredVelocity * Time.deltaTime;
 			}
 		}
 	}
