@@ -135,7 +135,7 @@ namespace UnityEngine {
 		public static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) {
 			hitInfo = new RaycastHit ();
 			Vector3 ray = direction.normalized;
-			foreach (Collider c in Engine.scene.Where (g => g.activeInHierarchy).SelectMany (g => g.components).OfType<Collider> ()) {
+			foreach (Collider c in GameObject.Active ().SelectMany (g => g.components).OfType<Collider> ()) {
 				Vector3 to = c.transform.position - origin;
 				float along = Vector3.Dot (to, ray);
 				if (to.magnitude > 0.5f && along >= 0 && along <= maxDistance && (to - ray * along).magnitude <= 0.5f) {

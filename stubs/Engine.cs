@@ -167,7 +167,7 @@ namespace UnityEngine {
 			}
 		}
 
-		static IEnumerable<GameObject> Active () {
+		internal static IEnumerable<GameObject> Active () {
 			return Engine.scene.Where (g => g.activeInHierarchy);
 		}
 
