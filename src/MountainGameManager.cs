@@ -148,7 +148,7 @@ public class MountainGameManager : MonoBehaviour {
 		if(Application.loadedLevelName.Equals("level2"))
 		{
 			print ("level2 " );
-			if (Player.GetComponent<DamageManager> ().hp > 0 || GameTime >= 0.0f) {
+			if (Player.GetComponent<DamageManager> ().hp > 0 && GameTime > 0.0f) {
 				
 				
 				if (en.Length <= 0)
@@ -202,7 +202,7 @@ public class MountainGameManager : MonoBehaviour {
 				}
 			}
 		}
-		else if (Player.GetComponent<DamageManager> ().hp > 0 || GameTime >= 0.0f) {
+		else if (Player.GetComponent<DamageManager> ().hp > 0 && GameTime > 0.0f) {
 			if (en.Length <= 0)
 			{
 				finish = true;
@@ -218,8 +218,8 @@ public class MountainGameManager : MonoBehaviour {
 				}
 				ScoreComplete.text = "100";
 				// Completing a scene sets the menu unlock key listed for it: level2 sets level1,
-				// level3 sets level2, level4 sets level3, level6 sets level4, level1 sets level5
-				// and level5 sets level6.
+				// level3 sets level2, level4 sets level3, level5 sets level4 and level6, and level1
+				// sets level5.
 				if (Application.loadedLevelName.Equals ("level2")) {
 					PlayerPrefs.SetInt ("level1", 1);
 				}
@@ -232,7 +232,7 @@ public class MountainGameManager : MonoBehaviour {
 					PlayerPrefs.SetInt ("level3", 1);
 				}
 				
-				if (Application.loadedLevelName.Equals ("level6")) {
+				if (Application.loadedLevelName.Equals ("level5")) {
 					PlayerPrefs.SetInt ("level4", 1);
 				}
 				if (Application.loadedLevelName.Equals ("level1")) {
@@ -344,6 +344,7 @@ public class MountainGameManager : MonoBehaviour {
 		Player.SetActive(true);
 		PauseScreen.SetActive(false);
 		Pause1.SetActive(true);
+		Health1.SetActive(true);
 		Time1.SetActive(true);
 		AdsManager.Instance.NativeaSmalldestroy ();
 		AdsManager.Instance.Nativealargedestroy ();

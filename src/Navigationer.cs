@@ -39,14 +39,15 @@ public class Navigationer : MonoBehaviour{
 	}
 	/// <summary>
 	/// When the agent is within 0.5 units of its target the next point is set. The agent must be
-	/// placed on a NavMesh.
+	/// placed on a NavMesh. While a path is still being computed the distance reads 0, so it is
+	/// not checked.
 	/// </summary>
 	void Update () {
 
 	
 			// Choose the next destination point when the agent gets
 			// close to the current one.
-			if (agent.remainingDistance < 0.5) {
+			if (!agent.pathPending && agent.remainingDistance < 0.5) {
 				GotoNextPoint ();
 			}
 		

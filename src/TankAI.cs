@@ -235,7 +235,7 @@ public class TankAi : MonoBehaviour {
         transform.eulerAngles = new Vector3(0f, transform.eulerAngles.y, 0f);
     }
 
-    void OnAnimatorMoves()
+    void OnAnimatorMove()
     {
         // Runs above 3 units/s of desired velocity and walks above 0.2; at or below 0.2 the
         // animation is left unchanged.

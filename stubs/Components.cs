@@ -76,14 +76,26 @@ namespace UnityEngine {
 		public bool autoBraking = true;
 		Vector3? target;
 		bool stopped;
+		int requested;
 
 		public Vector3 destination {
 			get { return target ?? transform.position; }
-			set { target = value; }
+			set {
+				target = value;
+				requested = Engine.frameCount;
+			}
+		}
+
+		/// <summary>
+		/// A path set in one frame is ready from the next one; until then remainingDistance reads 0
+		/// and the agent stays.
+		/// </summary>
+		public bool pathPending {
+			get { return target.HasValue && requested == Engine.frameCount; }
 		}
 
 		public float remainingDistance {
-			get { return target.HasValue ? Vector3.Distance (target.Value, transform.position) : 0; }
+			get { return target.HasValue && !pathPending ? Vector3.Distance (target.Value, transform.position) : 0; }
 		}
 
 		public Vector3 desiredVelocity {
@@ -103,7 +115,7 @@ namespace UnityEngine {
 		}
 
 		void Update () {
-			if (target.HasValue && !stopped) {
+			if (target.HasValue && !stopped && !pathPending) {
 				transform.position += remainingDistance <= speed * Time.deltaTime ? target.Value - transform.position : desiredVelocity * Time.deltaTime;
 			}
 		}

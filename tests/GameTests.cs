@@ -179,6 +179,7 @@ public class GameTests {
 	[Theory]
 	[InlineData ("level3", "level2")]
 	[InlineData ("level2", "level1")]
+	[InlineData ("level5", "level4")]
 	public void NoEnemyLeftCompletesTheLevelAndUnlocks (string scene, string key) {
 		MountainGameManager game = Level (scene);
 		Engine.Frame (1);
@@ -209,6 +210,7 @@ public class GameTests {
 		Assert.Equal (1, Time.timeScale);
 		Assert.True (game.Player.activeSelf);
 		Assert.False (game.PauseScreen.activeSelf);
+		Assert.True (game.Pause1.activeSelf && game.Health1.activeSelf && game.Time1.activeSelf);
 	}
 
 	[Fact]
@@ -280,6 +282,9 @@ public class GameTests {
 		Engine.Frame (1);
 		Assert.False (scope.enabled);
 		Assert.Equal (99, game.Player.GetComponent<DamageManager> ().hp);
+		scope.enabled = true;
+		Engine.Frame (1);
+		Assert.True (scope.enabled);
 	}
 
 	[Fact]
