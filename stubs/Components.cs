@@ -69,7 +69,7 @@ namespace UnityEngine {
 
 	/// <summary>
 	/// There is no NavMesh here: an enabled agent with a destination moves its object straight
-	/// toward it at speed, every frame, and every path is complete.
+	/// toward it at speed, every frame once its path is ready, and every path is complete.
 	/// </summary>
 	public class NavMeshAgent : Behaviour {
 		public float speed = 3.5f;
