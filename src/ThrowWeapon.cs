@@ -7,9 +7,6 @@ public class ThrowWeapon : MonoBehaviour
     public GameObject disableWeapon;
     public bool applyForce;
 
-    public ThrowWeapon()
-    {
-    }
     /// <summary>
     /// Swaps the held weapon for the dropped one. Each reference is optional and is skipped when
     /// unassigned.
