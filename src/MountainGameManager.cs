@@ -44,7 +44,7 @@ public class MountainGameManager : MonoBehaviour {
 	/// frame after time stops.
 	/// </summary>
 	private bool onceAds = true;
-	private GameObject[] en;
+	private GameObject[] enemiesLeft;
 	public GameObject[] ey;
 	public GameObject Pause1, Health1, Time1;
 	// Use this for initialization
@@ -56,7 +56,7 @@ public class MountainGameManager : MonoBehaviour {
 		Enemies.SetActive(true);
 		Environment.SetActive(true);
 		Objects.SetActive(true);
-        en = GameObject.FindGameObjectsWithTag("Enemy");
+        enemiesLeft = GameObject.FindGameObjectsWithTag("Enemy");
 
 		AdsManager.Instance.NativeaSmalldestroy ();
 		AdsManager.Instance.Nativealargedestroy ();
@@ -67,7 +67,7 @@ public class MountainGameManager : MonoBehaviour {
 	void Update () {
 
         // Re-queried every frame; the level counts as cleared when no Enemy-tagged object remains.
-        en = GameObject.FindGameObjectsWithTag("Enemy");
+        enemiesLeft = GameObject.FindGameObjectsWithTag("Enemy");
 
 		// The HUD canvas is hidden while the action camera renders.
 		if(ActionCamera.GetComponent<Camera>().enabled == true)
@@ -120,7 +120,7 @@ public class MountainGameManager : MonoBehaviour {
 				timeFail.text = ( ((int)minutes)).ToString()
 					+ ":0" + ( ((int)seconds) % 60);
 			}
-			EnemyFail.text = en.Length.ToString();
+			EnemyFail.text = enemiesLeft.Length.ToString();
             EnemyFail.text = ey.Length.ToString();
 			FailScreen.SetActive(true);
 			Pause1.SetActive(false);
@@ -151,7 +151,7 @@ public class MountainGameManager : MonoBehaviour {
 			if (Player.GetComponent<DamageManager> ().hp > 0 && GameTime > 0.0f) {
 				
 				
-				if (en.Length <= 0)
+				if (enemiesLeft.Length <= 0)
 				{
 					finish = true;
 					Time.timeScale = 0.0f;
@@ -203,7 +203,7 @@ public class MountainGameManager : MonoBehaviour {
 			}
 		}
 		else if (Player.GetComponent<DamageManager> ().hp > 0 && GameTime > 0.0f) {
-			if (en.Length <= 0)
+			if (enemiesLeft.Length <= 0)
 			{
 				finish = true;
 				Time.timeScale = 0.0f;
@@ -306,7 +306,7 @@ public class MountainGameManager : MonoBehaviour {
 			timePause.text = ( ((int)minutes)).ToString()
 				+ ":0" + ( ((int)seconds) % 60);
 		}
-		EnemyPause.text = en.Length.ToString();
+		EnemyPause.text = enemiesLeft.Length.ToString();
 		PauseScreen.SetActive(true);
 		Pause1.SetActive(false);
 		Health1.SetActive(false);
