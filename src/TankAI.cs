@@ -44,15 +44,15 @@ public class TankAi : MonoBehaviour {
         if (!isActive && !isDead)
         {
             
-            float dis = GetDistance();
+            float distance = GetDistance();
             
             // Outside listenDistance the tank does nothing. listenDistance has no default, so a
             // value of 0 keeps the tank idle.
-            if (dis < listenDistance)
+            if (distance < listenDistance)
             {
                 // canChase turns false on first reaching attack range, so the tank never chases
                 // again even if the player moves away.
-                if (dis > attackDistance && canChase)
+                if (distance > attackDistance && canChase)
                 {
                     chase();
                 }
