@@ -115,11 +115,25 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// Activating runs Awake on the components below that have not had it yet.
+		/// Activating runs Awake on the components below that have not had it yet; deactivating
+		/// sends OnDisable to the enabled Behaviours below that were active.
 		/// </summary>
 		public void SetActive (bool value) {
+			bool wasActive = activeInHierarchy;
 			activeSelf = value;
+			if (wasActive && !activeInHierarchy) {
+				Disable ();
+			}
 			Awaken ();
+		}
+
+		void Disable () {
+			foreach (Behaviour b in components.OfType<Behaviour> ().Where (b => b.enabled && b.awoken).ToArray ()) {
+				Engine.Call (b, "OnDisable");
+			}
+			foreach (Transform child in transform.children.Where (t => t.gameObject.activeSelf).ToArray ()) {
+				child.gameObject.Disable ();
+			}
 		}
 
 		void Awaken () {

@@ -285,6 +285,12 @@ public class GameTests {
 		scope.enabled = true;
 		Engine.Frame (1);
 		Assert.True (scope.enabled);
+		Camera actionCamera = game.ActionCamera.GetComponent<Camera> ();
+		actionCamera.enabled = true;
+		Engine.Frame (1);
+		actionCamera.enabled = false;
+		Run (4);
+		Assert.False (scope.enabled);
 	}
 
 	[Fact]
